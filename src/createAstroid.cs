@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+public class createAstroid : MonoBehaviour {
+	public GameObject Astroid;
+	// Use this for initialization
+	void Start () {
+	
+		StartCoroutine (createAstroidDumy ());
+	}
+	
+	/// <summary>
+	/// Every 6 seconds, spawns one asteroid on the left moving right and one on the right with its
+	/// default direction. Integer Random.Range leaves out the upper bound.
+	/// </summary>
+	private IEnumerator createAstroidDumy(){
+		while (true) {
+
+			yield return new WaitForSeconds(6);
+			GameObject temp = Instantiate (Astroid, new Vector2 (Random.Range (-15, 0), Random.Range (2, 6)), Quaternion.identity) as GameObject;
+			temp.GetComponent<MovingAstroid> ().right = true;
+				Instantiate (Astroid, new Vector2 (Random.Range (0, 15), Random.Range (6, 12)), Quaternion.identity);
+
+		}
+	}
+}
