@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The continue screen that Gift refers to.
+/// </summary>
+public class ContinueScreen : MonoBehaviour {
+}
