@@ -114,8 +114,11 @@ public class PlayTests : GameTest
 		Run("wait 6.5");
 		GameObject[] astroids = Engine.Objects.Where(g => g.name == "Astroid(Clone)").ToArray();
 		Assert.Equal(2, astroids.Length);
-		Assert.Single(astroids, a => a.GetComponent<MovingAstroid>().right && a.transform.position.x > -15 && a.transform.position.y < 6);
-		Run("wait 4");
+		GameObject right = Assert.Single(astroids, a => a.GetComponent<MovingAstroid>().right);
+		float[] before = astroids.Select(a => a.transform.position.x).ToArray();
+		Run("wait 0.5");
+		Assert.Equal(new[] { true, true }, astroids.Select((a, i) => a.transform.position.x > before[i] == (a == right)));
+		Run("wait 3.5");
 		Assert.DoesNotContain(Engine.Objects, g => g.name == "Astroid(Clone)");
 		Assert.Equal(2, Object.FindObjectOfType<BlastEffect>().number);
 	}
