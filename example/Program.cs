@@ -71,10 +71,12 @@ public static class Program
 		panel.SetActive(false);
 		Make("Ads").AddComponent<earnstar>().EarnStar = Hidden("EarnStar", null);
 		Make("Leaderboard").AddComponent<googleplayleaderboard>();
-		Make("SoundButton", null, "soundButton").AddComponent<Image>().sprite = Resources.Load<Sprite>("SoundOn");
-		Find("SoundButton").AddComponent<sharingAnimation>();
-		Make("MusicButton", null, "musicButton").AddComponent<Image>().sprite = Resources.Load<Sprite>("MusicOn");
-		Find("MusicButton").AddComponent<sharingAnimation>();
+		GameObject soundButton = Make("SoundButton", null, "soundButton");
+		soundButton.AddComponent<Image>().sprite = Resources.Load<Sprite>("SoundOn");
+		soundButton.AddComponent<sharingAnimation>();
+		GameObject musicButton = Make("MusicButton", null, "musicButton");
+		musicButton.AddComponent<Image>().sprite = Resources.Load<Sprite>("MusicOn");
+		musicButton.AddComponent<sharingAnimation>();
 		GameObject sharing = Make("Sharing");
 		sharingAnimation share = sharing.AddComponent<sharingAnimation>();
 		Animator animator = sharing.AddComponent<Animator>();

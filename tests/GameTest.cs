@@ -40,7 +40,9 @@ public abstract class GameTest
 
 	protected static bool Shown(string name) => Get(name).activeInHierarchy;
 
-	protected static bool Glows(string planet) => Get(planet).transform.Find("Glow").gameObject.activeInHierarchy;
+	protected static bool Shown(GameObject parent, string child) => parent.transform.Find(child).gameObject.activeInHierarchy;
+
+	protected static bool Glows(string planet) => Shown(Get(planet), "Glow");
 
 	protected static string Text(string name) => Get(name).GetComponent<Text>().text;
 

@@ -70,9 +70,9 @@ public class MenuTests : GameTest
 		Run("press ShopPanel SetActive true");
 		Assert.Equal("42", Text("StarsAmount"));
 		GameObject[] planets = Object.FindObjectOfType<shop>().Planets;
-		Assert.All(planets.Take(2), p => Assert.True(p.transform.Find("unlock").gameObject.activeInHierarchy && !p.transform.Find("lock").gameObject.activeInHierarchy));
-		Assert.Equal(new[] { false, false, true, false, false, false }, planets.Select(p => p.transform.Find("LockButton").gameObject.activeInHierarchy));
-		Assert.True(planets[2].transform.Find("lock").gameObject.activeInHierarchy);
+		Assert.All(planets.Take(2), p => Assert.True(Shown(p, "unlock") && !Shown(p, "lock")));
+		Assert.Equal(new[] { false, false, true, false, false, false }, planets.Select(p => Shown(p, "LockButton")));
+		Assert.True(Shown(planets[2], "lock"));
 	}
 
 	[Fact]
