@@ -49,6 +49,8 @@ public class NextunlockPlanet : MonoBehaviour {
 
 		if (GameManager.Score >= FindObjectOfType<GamePlay> ().MaxScoreTomake) {
 
+			// The notice stays while the score is at the target and goes once it is passed.
+			if (GameManager.Score > FindObjectOfType<GamePlay> ().MaxScoreTomake)
 			NowUnlocked.SetActive (false);
 
 			LockImage.sprite = unlockImage;

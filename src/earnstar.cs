@@ -26,9 +26,9 @@ public class earnstar : MonoBehaviour
 			EarnStar.SetActive (true);
 		}
 		
-		// Compares only the day of the month with the day saved at the last ad. A later day shows
-		// the button again.
-		if (PlayerPrefs.GetInt ("Day2") < DateTime.Now.Day) {
+		// Compares the date, as a count of days, with the day saved at the last ad. A later day
+		// shows the button again.
+		if (PlayerPrefs.GetInt ("Day2") < (DateTime.Now.Date - DateTime.MinValue).Days) {
 
 				
 			PlayerPrefs.SetFloat("earntime", (float)((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds));
@@ -45,9 +45,9 @@ public class earnstar : MonoBehaviour
 		
 		
 		
-		// The button reappears once more than 180 seconds of the current day have passed since the
-		// saved time.
-		if ((float)(((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds) - PlayerPrefs.GetFloat("earntime")) > 180) {
+		// The button reappears once more than 180 seconds have passed since the saved time, past
+		// midnight too.
+		if ((float)((((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds) - PlayerPrefs.GetFloat("earntime") + 86400) % 86400) > 180) {
 
 			EarnStar.SetActive (true);
 		}
@@ -59,7 +59,7 @@ public class earnstar : MonoBehaviour
 	public void showAd()
 	{
 
-        PlayerPrefs.SetInt("Day2", DateTime.Now.Day);
+        PlayerPrefs.SetInt("Day2", (DateTime.Now.Date - DateTime.MinValue).Days);
 		firstPress = false;
 		EarnStar.SetActive (false);
         PlayerPrefs.SetFloat("earntime", (float)((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds));

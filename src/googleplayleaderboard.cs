@@ -33,8 +33,8 @@ public class googleplayleaderboard : MonoBehaviour {
 
 	public void loadGooglePlayerService(){
 		Debug.Log ("calling google play service ");
-		Social.ShowLeaderboardUI ();
 		postingScoreToLeaderBoard ();
+		Social.ShowLeaderboardUI ();
 
 	}
 

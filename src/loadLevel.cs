@@ -138,13 +138,13 @@ public class loadLevel : MonoBehaviour
 
 	/// <summary>
 	/// Each planet object is found by a tag equal to its sprite name, and its first child is
-	/// switched on. Sprites with no tagged object are skipped.
+	/// switched on. Sprites with no tagged object, and the null of a name with no sprite, are skipped.
 	/// </summary>
 	public void activateCurrentLevelPlanets(List<Sprite> currentLevelsp)
 	{
 
 		foreach (Sprite i in currentLevelsp) {
-			if(GameObject.FindWithTag(i.name)!=null)
+			if(i != null && GameObject.FindWithTag(i.name)!=null)
 			GameObject.FindWithTag (i.name).transform.GetChild (0).gameObject.SetActive(true);
 		}
 	}

@@ -29,6 +29,7 @@ public class PlayTests : GameTest
 		Assert.Equal(1, GameManager.getStar());
 		Assert.Equal("0", Text("ScoreToMake"));
 		Assert.Equal("Unlocked", Sprite("Lock"));
+		Assert.True(Shown("NowUnlocked"));
 		Assert.Equal("Mars", Sprite("NextUnlock"));
 	}
 
