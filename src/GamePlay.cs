@@ -33,9 +33,9 @@ public class GamePlay : MonoBehaviour
 
 		GameManager.isPlaying = true;
 		this.isLevelComplete = false;
-		base.StartCoroutine(this.updateScore());
+		StartCoroutine(this.updateScore());
 		this.isLevelComplete = false;
-		base.StartCoroutine(this.dropRandomStars());
+		StartCoroutine(this.dropRandomStars());
 
 	}
 
@@ -72,7 +72,6 @@ public class GamePlay : MonoBehaviour
 				this.isLevelCompleted();
 			}
 		}
-		yield break;
 	}
 
 	public void FinalGameOverScore()

@@ -43,7 +43,7 @@ public class activatePlanet : MonoBehaviour {
 	private void animationEffect(){
 
 		this.GlowEffect.SetActive(!this.GlowEffect.activeInHierarchy);
-		base.StartCoroutine(this.animate());
+		StartCoroutine(this.animate());
 		this.isActive = this.GlowEffect.activeInHierarchy;
 
 	}
@@ -55,21 +55,14 @@ public class activatePlanet : MonoBehaviour {
 	{
 		
 		yield return new WaitForSeconds(0.05f);
-		base.gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+		gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
 		yield return new WaitForSeconds(0.05f);
-		base.gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 
 		yield return new WaitForSeconds(0.05f);
-		base.gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+		gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
 		yield return new WaitForSeconds(0.05f);
-		base.gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-
-
-
-
-
-
-		yield break;
+		gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 	}
 	
 }

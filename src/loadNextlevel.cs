@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class loadNextlevel : MonoBehaviour
 {
-	public loadNextlevel()
-	{
-	}
-
 	/// <summary>
 	/// Loads scene 2 when the selection is full or holds more than three planets.
 	/// </summary>

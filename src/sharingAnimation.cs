@@ -10,10 +10,6 @@ public class sharingAnimation : MonoBehaviour {
 	bool active = true;
 	Sprite current;
 
-	public sharingAnimation()
-	{
-	}
-
 	public void showIcons()
 	{
 		this.closed = true;
@@ -37,11 +33,11 @@ public class sharingAnimation : MonoBehaviour {
 		
 		if (!this.closed)
 		{
-			base.GetComponent<Animator>().SetTrigger("open");
+			GetComponent<Animator>().SetTrigger("open");
 		}
 		else if (this.closed)
 		{
-			base.GetComponent<Animator>().SetTrigger("close");
+			GetComponent<Animator>().SetTrigger("close");
 		}
 	}
 
