@@ -118,10 +118,10 @@ public class iappItems : IStoreAssets {
         public const string Noad = "noad";
 
 
-     public static VirtualGood PlanetMarsItem = new LifetimeVG("Planet Mars", "Buy Planet Mars", MarsPlanet, new PurchaseWithMarket(MarsPlanet, (double)0.99));
-     public static VirtualGood PlanetJupiterItem = new LifetimeVG("Planet Jupiter", "Buy Planet Jupiter", JupiterPlanet, new PurchaseWithMarket(JupiterPlanet, (double)0.99));
-     public static VirtualGood PlanetSaturanItem = new LifetimeVG("Planet Saturan", "Buy Planet Saturan", SaturanPlanet, new PurchaseWithMarket(SaturanPlanet, (double)0.99));
-     public static VirtualGood PlanetUranusItem = new LifetimeVG("Planet Uranus", "Buy Planet Uranus", UranusPlanet, new PurchaseWithMarket(UranusPlanet, (double)0.99));
-     public static VirtualGood PlanetNaptuneItem = new LifetimeVG("Planet Naptune", "Buy Planet Naptune", NaptunePlanet, new PurchaseWithMarket(NaptunePlanet, (double)0.99));
-    public static VirtualGood NOAdItem = new LifetimeVG("No Ad", "Remove Ads", Noad, new PurchaseWithMarket(Noad, (double)0.99));
+     public static VirtualGood PlanetMarsItem = new LifetimeVG("Planet Mars", "Buy Planet Mars", MarsPlanet, new PurchaseWithMarket(MarsPlanet, 0.99));
+     public static VirtualGood PlanetJupiterItem = new LifetimeVG("Planet Jupiter", "Buy Planet Jupiter", JupiterPlanet, new PurchaseWithMarket(JupiterPlanet, 0.99));
+     public static VirtualGood PlanetSaturanItem = new LifetimeVG("Planet Saturan", "Buy Planet Saturan", SaturanPlanet, new PurchaseWithMarket(SaturanPlanet, 0.99));
+     public static VirtualGood PlanetUranusItem = new LifetimeVG("Planet Uranus", "Buy Planet Uranus", UranusPlanet, new PurchaseWithMarket(UranusPlanet, 0.99));
+     public static VirtualGood PlanetNaptuneItem = new LifetimeVG("Planet Naptune", "Buy Planet Naptune", NaptunePlanet, new PurchaseWithMarket(NaptunePlanet, 0.99));
+    public static VirtualGood NOAdItem = new LifetimeVG("No Ad", "Remove Ads", Noad, new PurchaseWithMarket(Noad, 0.99));
     }

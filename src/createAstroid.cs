@@ -17,7 +17,7 @@ public class createAstroid : MonoBehaviour {
 		while (true) {
 
 			yield return new WaitForSeconds(6);
-			GameObject temp = Instantiate (Astroid, new Vector2 (Random.Range (-15, 0), Random.Range (2, 6)), Quaternion.identity) as GameObject;
+			GameObject temp = Instantiate (Astroid, new Vector2 (Random.Range (-15, 0), Random.Range (2, 6)), Quaternion.identity);
 			temp.GetComponent<MovingAstroid> ().right = true;
 				Instantiate (Astroid, new Vector2 (Random.Range (0, 15), Random.Range (6, 12)), Quaternion.identity);
 

@@ -22,7 +22,7 @@ public class earnstar : MonoBehaviour
 		if (!PlayerPrefs.HasKey("earntime")) {
 
 			// Seconds since midnight; for example, 01:02:03 gives 3723.
-			PlayerPrefs.SetFloat("earntime", (float)((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds));
+			PlayerPrefs.SetFloat("earntime", (DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds);
 			EarnStar.SetActive (true);
 		}
 		
@@ -31,7 +31,7 @@ public class earnstar : MonoBehaviour
 		if (PlayerPrefs.GetInt ("Day2") < (DateTime.Now.Date - DateTime.MinValue).Days) {
 
 				
-			PlayerPrefs.SetFloat("earntime", (float)((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds));
+			PlayerPrefs.SetFloat("earntime", (DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds);
 			EarnStar.SetActive (true); 
 
 		}else if(!firstPress)
@@ -47,7 +47,7 @@ public class earnstar : MonoBehaviour
 		
 		// The button reappears once more than 180 seconds have passed since the saved time, past
 		// midnight too.
-		if ((float)((((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds) - PlayerPrefs.GetFloat("earntime") + 86400) % 86400) > 180) {
+		if ((((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds) - PlayerPrefs.GetFloat("earntime") + 86400) % 86400 > 180) {
 
 			EarnStar.SetActive (true);
 		}
@@ -62,7 +62,7 @@ public class earnstar : MonoBehaviour
         PlayerPrefs.SetInt("Day2", (DateTime.Now.Date - DateTime.MinValue).Days);
 		firstPress = false;
 		EarnStar.SetActive (false);
-        PlayerPrefs.SetFloat("earntime", (float)((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds));
+        PlayerPrefs.SetFloat("earntime", (DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + DateTime.Now.TimeOfDay.Seconds);
 
         ShowOptions options = new ShowOptions();
         // Ten stars are granted only when the ad plays to the end. Skipped or failed shows give

@@ -40,11 +40,7 @@ public class loadLevel : MonoBehaviour
 	/// </summary>
 	private  void ReadDataFromJson()
 	{
-		string jsonstring = LevelData.text;
-
-		JSONObject jsonobj = new JSONObject();
-	
-		JSONObject obj = JSONObject.Parse(jsonstring);
+		JSONObject obj = JSONObject.Parse(LevelData.text);
 
 	
 		var arr = obj.GetArray ("levels");
@@ -60,7 +56,7 @@ public class loadLevel : MonoBehaviour
 
 			foreach(var j in arr2){
 				
-				Sprite sprt = Resources.Load<Sprite>(j.Str) as Sprite;
+				Sprite sprt = Resources.Load<Sprite>(j.Str);
 				lev.LevelPlanetsSprites.Add(sprt);
 
 			}

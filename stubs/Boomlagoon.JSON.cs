@@ -9,11 +9,6 @@ namespace Boomlagoon.JSON
 	{
 		readonly JsonElement element;
 
-		public JSONObject()
-		{
-			element = JsonDocument.Parse("{}").RootElement;
-		}
-
 		internal JSONObject(JsonElement element) => this.element = element;
 
 		public static JSONObject Parse(string json) => new JSONObject(JsonDocument.Parse(json).RootElement);
