@@ -35,7 +35,7 @@ public class GamePlay : MonoBehaviour
 		this.isLevelComplete = false;
 		StartCoroutine(this.updateScore());
 		this.isLevelComplete = false;
-		StartCoroutine(this.dropRandomStars());
+		StartCoroutine(this.updateStars());
 
 	}
 
@@ -69,7 +69,7 @@ public class GamePlay : MonoBehaviour
 			if (GameManager.Score == this.MaxScoreTomake)
 			{
 				this.isLevelComplete = true;
-				this.isLevelCompleted();
+				this.checkLevelCompleted();
 			}
 		}
 	}
@@ -106,7 +106,7 @@ public class GamePlay : MonoBehaviour
 		this.MaxScoreTomake = FindObjectOfType<loadLevel>().MaxScoreToMake;
 	}
 
-	private void isLevelCompleted()
+	private void checkLevelCompleted()
 	{
 
 		if (this.isLevelComplete)
@@ -130,7 +130,7 @@ public class GamePlay : MonoBehaviour
 	/// Redraws the star count once a second for as long as this object lives, so stars added
 	/// elsewhere, such as from ads, appear here.
 	/// </summary>
-	private IEnumerator dropRandomStars()
+	private IEnumerator updateStars()
 	{
 		while (true)
 		{

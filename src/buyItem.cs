@@ -75,10 +75,10 @@ public class buyItem : MonoBehaviour
         Debug.Log("error with code: " + errorCode);
     }
 
-    public void PurchaseItem(string g)
+    public void PurchaseItem(string itemId)
     {
-        // g should be one of the iappItems id constants.
-        StoreInventory.BuyItem(g);
+        // itemId should be one of the iappItems id constants.
+        StoreInventory.BuyItem(itemId);
     }
 }
 

@@ -48,23 +48,23 @@ public class loadLevel : MonoBehaviour
 		foreach (var i in arr) {
 				
 
-			JSONObject obj2 = i.Obj;
+			JSONObject levelJson = i.Obj;
 
-			var arr2 = obj2.GetArray("PlanetsName");
+			var planetNames = levelJson.GetArray("PlanetsName");
 
 			Level lev = new Level();
 
-			foreach(var j in arr2){
+			foreach(var planetName in planetNames){
 				
-				Sprite sprt = Resources.Load<Sprite>(j.Str);
+				Sprite sprt = Resources.Load<Sprite>(planetName.Str);
 				lev.LevelPlanetsSprites.Add(sprt);
 
 			}
 
-			lev.LevelName = obj2["LevelName"].Str;
-			lev.MaxScore = int.Parse(obj2["MaxScore"].Str);
-			lev.NextLevel = obj2["NextLevel"].Str;
-			lev.NextUnlockPlanet = obj2["NextUnlock"].Str;
+			lev.LevelName = levelJson["LevelName"].Str;
+			lev.MaxScore = int.Parse(levelJson["MaxScore"].Str);
+			lev.NextLevel = levelJson["NextLevel"].Str;
+			lev.NextUnlockPlanet = levelJson["NextUnlock"].Str;
 			this.Levels.Add(lev);
 
 
@@ -136,10 +136,10 @@ public class loadLevel : MonoBehaviour
 	/// Each planet object is found by a tag equal to its sprite name, and its first child is
 	/// switched on. Sprites with no tagged object, and the null of a name with no sprite, are skipped.
 	/// </summary>
-	public void activateCurrentLevelPlanets(List<Sprite> currentLevelsp)
+	public void activateCurrentLevelPlanets(List<Sprite> levelSprites)
 	{
 
-		foreach (Sprite i in currentLevelsp) {
+		foreach (Sprite i in levelSprites) {
 			if(i != null && GameObject.FindWithTag(i.name)!=null)
 			GameObject.FindWithTag (i.name).transform.GetChild (0).gameObject.SetActive(true);
 		}

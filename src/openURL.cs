@@ -5,7 +5,7 @@ public class openURL : MonoBehaviour {
 	/// <summary>
 	/// Opens the given string as a URL, so callers must pass a full address.
 	/// </summary>
-	public void OpenPage(string pageid){
-		Application.OpenURL (pageid);
+	public void OpenPage(string url){
+		Application.OpenURL (url);
 	}
 }
